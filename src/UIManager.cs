@@ -381,7 +381,7 @@ public class UIManager : MonoBehaviour {
 
     public void GameStart()
     {
-
+        sys_GameController.StartGame();
     }
 
     void GameOver()
@@ -391,12 +391,12 @@ public class UIManager : MonoBehaviour {
 
     public void GamePause()
     {
-
+        sys_GameController.Pause();
     }
 
     public void GameRestart()
     {
-
+        sys_GameController.Restart();
     }
 
     public void Joystick_OnPointerDown(BaseEventData pBaseEventData)

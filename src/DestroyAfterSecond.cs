@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DestroyAfterSecond : MonoBehaviour {
+
+    // Use this for initialization
+    void Start()
+    {
+        Destroy(gameObject, 1f);
+    }
+}
