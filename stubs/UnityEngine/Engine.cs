@@ -155,14 +155,14 @@ namespace UnityEngine
         // Every collider is a sphere of its radius; touching objects both get OnCollisionEnter once.
         private static void Collide()
         {
-            List<GameObject> bodies = objects.FindAll(go => go.m_bActive && go.GetComponent<Collider>() != null);
+            List<Collider> bodies = objects.FindAll(go => go.m_bActive).ConvertAll(go => go.GetComponent<Collider>());
+            bodies.RemoveAll(body => body == null);
             for (int i = 0; i < bodies.Count; i++)
             {
                 for (int j = i + 1; j < bodies.Count; j++)
                 {
-                    GameObject a = bodies[i], b = bodies[j];
-                    float reach = a.GetComponent<Collider>().radius + b.GetComponent<Collider>().radius;
-                    if ((a.transform.position - b.transform.position).magnitude >= reach)
+                    GameObject a = bodies[i].gameObject, b = bodies[j].gameObject;
+                    if ((a.transform.position - b.transform.position).magnitude >= bodies[i].radius + bodies[j].radius)
                         s_Contacts.Remove((a, b));
                     else if (s_Contacts.Add((a, b)))
                     {
