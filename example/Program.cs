@@ -39,10 +39,15 @@ public static class Program
         switch (word.Length > 0 ? word[0] : "")
         {
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(word[1], CultureInfo.InvariantCulture) * 60); i > 0; i--)
+                float seconds;
+                if (word.Length < 2 || !float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                    goto default;
+                for (int i = (int)Math.Round(seconds * 60); i > 0; i--)
                     Engine.Frame(1f / 60f);
                 break;
             case "click":
+                if (word.Length < 2)
+                    goto default;
                 if (s_Buttons.ContainsKey(word[1]))
                     s_Buttons[word[1]]();
                 else
@@ -50,13 +55,17 @@ public static class Program
                 break;
             case "drag":
             case "release":
+                float x = 0f, y = 0f;
+                if (word[0] == "drag" && (word.Length < 3 || !float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                    || !float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y)))
+                    goto default;
                 if (s_Joystick == null)
                     Console.WriteLine("no joystick in this scene");
                 else if (word[0] == "release")
                     s_Joystick.Joystick_OnPointerUp(new BaseEventData());
                 else
                 {
-                    Input.mousePosition = new Vector3(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture), 0f);
+                    Input.mousePosition = new Vector3(x, y, 0f);
                     s_Joystick.Joystick_OnPointerDown(new BaseEventData());
                 }
                 break;

@@ -175,7 +175,7 @@ public class UIManager : MonoBehaviour {
                 }
 
             }
-            m_TimeCount = m_Mission.times[wave];
+            m_TimeCount = m_Mission.times[PlayerPrefs.GetInt("wave")];
             if (sys_GameController)
             {
                 sys_GameController.EnableSpawner();

@@ -63,6 +63,8 @@ public class GameTests
         Assert.Contains("open market://details?id=com.alrenor.zombiebarrettshooting", output);
         Assert.Equal(2, Count(output, "open http://valvobex.com"));
         Assert.Contains("unknown button: rate", output);
+        output = Type("click", "wait", "wait x", "drag 400");
+        Assert.Equal(4, Count(output, "commands: wait S, click NAME, drag X Y, release, show, quit"));
     }
 
     [Fact]
@@ -136,16 +138,17 @@ public class GameTests
     [Fact]
     public void WavesRunOutOneAfterAnotherUntilTheGameIsCompleted()
     {
-        Play("click go", "wait 89.5");
+        Play("click go", "wait 89.1");
         Assert.Equal("WAVE 2", Words("wave notice"));
         Assert.Equal("2/10", Words("wave"));
-        Type("wait 3");
+        Assert.Equal("120", Words("time"));
+        Type("wait 3.4");
         Assert.False(GameObject.Find("wave notice"));
         Type("wait 5");
         Assert.Single(Engine.objects, go => go.tag == "zombie" && go.transform.position.z == 10f);
         Assert.Single(Engine.objects, go => go.tag == "zombie" && go.transform.position.z == -10f);
         Assert.DoesNotContain(Engine.objects, go => go.tag == "zombie" && go.transform.position.x != 0f);
-        string output = Type("wait 1800");
+        string output = Type("wait 1960");
         Assert.Equal("10/10", Words("wave"));
         Assert.True(GameObject.Find("completed dialog"));
         Assert.Contains("ad: an interstitial ad would show", output);
