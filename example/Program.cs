@@ -40,7 +40,7 @@ public static class Program
         {
             case "wait":
                 float seconds;
-                if (word.Length < 2 || !float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                if (!Number(word, 1, out seconds))
                     goto default;
                 for (int i = (int)Math.Round(seconds * 60); i > 0; i--)
                     Engine.Frame(1f / 60f);
@@ -56,8 +56,7 @@ public static class Program
             case "drag":
             case "release":
                 float x = 0f, y = 0f;
-                if (word[0] == "drag" && (word.Length < 3 || !float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-                    || !float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y)))
+                if (word[0] == "drag" && !(Number(word, 1, out x) && Number(word, 2, out y)))
                     goto default;
                 if (s_Joystick == null)
                     Console.WriteLine("no joystick in this scene");
@@ -80,6 +79,13 @@ public static class Program
                 break;
         }
         return true;
+    }
+
+    // Reads the typed word at the index as a number; false when it is missing or malformed.
+    private static bool Number(string[] word, int index, out float value)
+    {
+        value = 0f;
+        return word.Length > index && float.TryParse(word[index], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
     }
 
     private static void Show()
