@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Loading : MonoBehaviour {
     
-    private float M_Percent;
+    private float m_Percent;
 	
     void Awake () {
 
@@ -23,23 +23,23 @@ public class Loading : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (M_Percent >= 100) return;
+        if (m_Percent >= 100) return;
 
-        if (M_Percent < 90)
+        if (m_Percent < 90)
         {
-            M_Percent += Time.deltaTime * 100;
+            m_Percent += Time.deltaTime * 100;
                     
         }
 
         if (Application.loadedLevel == 2)
         {
-            M_Percent = 100;
+            m_Percent = 100;
         }
         
-        if (M_Percent >= 100)
+        if (m_Percent >= 100)
         {
 
-            M_Percent = 100;            
+            m_Percent = 100;            
 
         }
 	}
