@@ -17,14 +17,14 @@ public class NPCCollision : MonoBehaviour {
     void OnCollisionEnter(Collision col)
     {
         
-        GameObject gameObject = new GameObject();
-        AudioSource audio = gameObject.AddComponent<AudioSource>();
+        GameObject go = new GameObject();
+        AudioSource audio = go.AddComponent<AudioSource>();
         audio.clip = m_AudioCollision;
-        gameObject.transform.position = Camera.main.transform.position;
+        go.transform.position = Camera.main.transform.position;
         audio.volume = 0.05f;
         
         audio.Play();
-        gameObject.AddComponent<DestroyAfterSecond>();
+        go.AddComponent<DestroyAfterSecond>();
     }
 
 
